@@ -303,6 +303,8 @@ public class Buyclick : MonoBehaviour {
 			Medikitdown();
 			Knifedown();
 			Bombdown();
+			// Each close queued Showcontrols again; the panels are closed already.
+			CancelInvoke ("Showcontrols");
 		}
 	}
 
@@ -338,9 +340,7 @@ public class Buyclick : MonoBehaviour {
 			// The digit after "Buyknife" (8 characters) picks the tier, so a button named
 			// "Buyknife2" gives index 1. A name without a trailing number makes int.Parse throw.
 			Buyvalue = int.Parse(Obj.name.Substring(8)) - 1;
-			// Availablecash is only refreshed when a panel opens, so two purchases in one visit
-			// both subtract from the same starting balance rather than from each other's result.
-			float Cashvalue = Availablecash - Knifecosts[Buyvalue];
+			float Cashvalue = PlayerPrefs.GetInt(Upgradepage.Earnedcash) - Knifecosts[Buyvalue];
 			// No check against a negative balance is made here; the result is rounded up before it
 			// is stored as an integer.
 			PlayerPrefs.SetInt(Upgradepage.Earnedcash,Mathf.CeilToInt(Cashvalue));
@@ -353,22 +353,20 @@ public class Buyclick : MonoBehaviour {
 			Obj.transform.FindChild("Count").GetComponent<TextMesh>().text="Equipped";
 			if(Currentupgradespage.Mee){
 				Currentupgradespage.Mee.SetAvailKitValues ();
+			}else if(Storepage.Mee){
+				Storepage.Mee.ShowHighestcoinpack();
 			}
-		}else if(Storepage.Mee){
-			Storepage.Mee.ShowHighestcoinpack();
-		}
-		// Runs for every clicked object, so a knife purchase is animated and sounded here while
-		// bomb and medikit purchases animate again in their own branches.
-		Buttonanim (Obj);
-		if (Menupage.Mee) {
-			Menusounds.Mee.Playbuttonsound (3);
+			Buttonanim (Obj);
+			if (Menupage.Mee) {
+				Menusounds.Mee.Playbuttonsound (3);
+			}
 		}
 		if (Obj.name.Contains ("Buybomb") && Obj.transform.FindChild("Count").GetComponent<TextMesh>().text!="Equipped") {
 			CancelInvoke ("Maketimeidle");
 			// "Buybomb" is 7 characters; the remaining digits give the tier, 1-based in the name
 			// and 0-based in Bombcosts.
 			Buyvalue = int.Parse(Obj.name.Substring(7)) - 1;
-			float Cashvalue = Availablecash - Bombcosts[Buyvalue];
+			float Cashvalue = PlayerPrefs.GetInt(Upgradepage.Earnedcash) - Bombcosts[Buyvalue];
 			PlayerPrefs.SetInt(Upgradepage.Earnedcash,Mathf.CeilToInt(Cashvalue));
 
 			int Valueget = PlayerPrefs.GetInt(Upgradepage.Bombsavailable);
@@ -389,7 +387,7 @@ public class Buyclick : MonoBehaviour {
 			// "Buymedikit" is 10 characters, so "Buymedikit1" maps to Medikitcosts[0]. The close
 			// branch below checks "Medikitclose", while the serialized close object is Mediclose.
 			Buyvalue = int.Parse(Obj.name.Substring(10)) - 1;
-			float Cashvalue = Availablecash - Medikitcosts[Buyvalue];
+			float Cashvalue = PlayerPrefs.GetInt(Upgradepage.Earnedcash) - Medikitcosts[Buyvalue];
 			PlayerPrefs.SetInt(Upgradepage.Earnedcash,Mathf.CeilToInt(Cashvalue));
 
 			int Valueget = PlayerPrefs.GetInt(Upgradepage.Medikitavailable);

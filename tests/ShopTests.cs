@@ -107,6 +107,23 @@ public class ShopTests {
 	}
 
 	[Fact]
+	public void Asecondpurchaseischargedfromwhatthefirstleft () {
+		Build (false);
+		Buyclick.Mee.Knifeup ();
+		Engine.Run (0.5f);
+		Scene.Click ("Buyknife1");
+		Scene.Click ("Buyknife2");
+		Assert.Equal (350, Stored (Upgradepage.Earnedcash));
+	}
+
+	[Fact]
+	public void Aclickonagamebuttonshowsnocoinpack () {
+		Build (true);
+		Scene.Click ("Knifebutton");
+		Assert.False (Active ("Highestcoinpack"));
+	}
+
+	[Fact]
 	public void Closingamenupanelparksitandrefreshesthepage () {
 		Build (false);
 		Upgradepage.Mee.Isclicked = true;
@@ -123,6 +140,24 @@ public class ShopTests {
 		Assert.False (Upgradepage.Mee.Isclicked);
 		Assert.Equal ("450", Text ("Cashtext"));
 		Assert.Equal ("1", Text ("Knifecount"));
+	}
+
+	[Fact]
+	public void Adeadplayergetscontrolsoffandeverypanelclosedonce () {
+		Build (true);
+		Player.Mee.Isplayerdead = true;
+		Buyclick.Mee.Knifeup ();
+		Buyclick.Mee.Bombup ();
+		Engine.Run (0.5f);
+		Scene.Click ("Knifeclose");
+		Engine.Run (1f);
+		Assert.False (Active ("Controls"));
+		Assert.Equal (20f, Y ("Blackbg"));
+		Assert.Equal (10f, Y ("Knifeset"));
+		Assert.Equal (10f, Y ("Bombset"));
+		Buyclick.Mee.Medikitup ();
+		Engine.Run (1f);
+		Assert.Equal (0f, Y ("Medikitset"));
 	}
 
 	[Fact]
