@@ -35,7 +35,9 @@ public class iTween : MonoBehaviour {
 		Launch (target, "PunchScale", args);
 	}
 
+	// A new tween takes over from one of the same kind that still runs on the target.
 	static void Launch (GameObject target, string method, Hashtable args) {
+		target.components.FindAll (c => c is iTween && ((iTween)c).method == method).ForEach (Destroy);
 		iTween tween = target.AddComponent<iTween> ();
 		tween.method = method;
 		tween.args = args;

@@ -73,6 +73,22 @@ public class ShopTests {
 	}
 
 	[Fact]
+	public void Timestopsonlyafterthefadesandaclosebeforecancelsit () {
+		Build (true);
+		Buyclick.Mee.Knifeup ();
+		Engine.Run (0.3f);
+		Assert.Equal (1f, Alpha ("Buyknife1"));
+		Assert.Equal (1f, Time.timeScale);
+		Engine.Run (0.1f);
+		Assert.Equal (0f, Time.timeScale);
+		Buyclick.Mee.Knifeup ();
+		Engine.Run (0.1f);
+		Scene.Click ("Knifeclose");
+		Engine.Run (1f);
+		Assert.Equal (1f, Time.timeScale);
+	}
+
+	[Fact]
 	public void Buyingchargesthepriceandstocksthetier () {
 		StringWriter output = new StringWriter ();
 		Console.SetOut (output);
@@ -87,6 +103,10 @@ public class ShopTests {
 		Assert.Contains ("sound Button3", output.ToString ());
 		Engine.Run (0.1f);
 		Assert.NotEqual (3f, Scene.Find ("Buyknife2").transform.localScale.x);
+		// An "Equipped" button buys nothing.
+		Scene.Click ("Buyknife2");
+		Assert.Equal (400, Stored (Upgradepage.Earnedcash));
+		Assert.Equal (2, Stored (Upgradepage.Knifesavailable));
 
 		Build (true);
 		Buyclick.Mee.Bombup ();
@@ -140,6 +160,48 @@ public class ShopTests {
 		Assert.False (Upgradepage.Mee.Isclicked);
 		Assert.Equal ("450", Text ("Cashtext"));
 		Assert.Equal ("1", Text ("Knifecount"));
+	}
+
+	static void Openandclosetheknifepanel () {
+		Buyclick.Mee.Knifeup ();
+		Engine.Run (0.5f);
+		Scene.Click ("Knifeclose");
+	}
+
+	[Fact]
+	public void Closingingamebringsbackthehudbystockzoomandenemies () {
+		Build (true);
+		GameObject enemy = Player.Mee.Enemies[0];
+		enemy.transform.position = new Vector3 (0f, 0f, 50f);
+		Openandclosetheknifepanel ();
+		Engine.Run (0.2f);
+		Assert.False (Active ("Controls"));
+		Engine.Run (0.2f);
+		Assert.Equal (1f, Time.timeScale);
+		Assert.True (Active ("Controls"));
+		Assert.False (Active ("Knifebutton"));
+		Assert.False (Active ("Bombbutton"));
+		Assert.False (Active ("Crosshair"));
+		Assert.False (Active ("Meleesetup"));
+
+		PlayerPrefs.SetInt (Upgradepage.Knifesavailable, 1);
+		PlayerPrefs.SetInt (Upgradepage.Bombsavailable, 2);
+		UIcontrol.Mee.Iszoomclicked = true;
+		Player.Mee.Ismeleeattack = true;
+		enemy.transform.position = new Vector3 (-3f, 1f, 0f);
+		Openandclosetheknifepanel ();
+		Engine.Run (0.4f);
+		Assert.True (Scene.Find ("Knifebutton").GetComponent<Collider> ().enabled);
+		Assert.True (Scene.Find ("Bombbutton").GetComponent<Collider> ().enabled);
+		Assert.True (Active ("Knifebutton"));
+		Assert.True (Active ("Crosshair"));
+		Assert.True (Active ("Meleesetup"));
+		Assert.False (Player.Mee.Ismeleeattack);
+
+		enemy.SetActive (false);
+		Openandclosetheknifepanel ();
+		Engine.Run (0.4f);
+		Assert.False (Active ("Meleesetup"));
 	}
 
 	[Fact]
