@@ -332,8 +332,8 @@ public class Buyclick : MonoBehaviour {
 
 	void Clickcontrol (GameObject Obj) {
 		// Once the price label reads "Equipped", further clicks on that button fall through and
-		// buy nothing.
-		if (Obj.name.Contains ("Buyknife") && Obj.transform.FindChild("Count").GetComponent<TextMesh>().text!="Equipped") {
+		// buy nothing, as do clicks on a price above the stored cash.
+		if (Obj.name.Contains ("Buyknife") && Obj.transform.FindChild("Count").GetComponent<TextMesh>().text!="Equipped" && PlayerPrefs.GetInt(Upgradepage.Earnedcash) >= Knifecosts[int.Parse(Obj.name.Substring(8)) - 1]) {
 			// Stops the pending pause so the purchase feedback animations, which do not ignore
 			// time scale, can play.
 			CancelInvoke ("Maketimeidle");
@@ -341,8 +341,8 @@ public class Buyclick : MonoBehaviour {
 			// "Buyknife2" gives index 1. A name without a trailing number makes int.Parse throw.
 			Buyvalue = int.Parse(Obj.name.Substring(8)) - 1;
 			float Cashvalue = PlayerPrefs.GetInt(Upgradepage.Earnedcash) - Knifecosts[Buyvalue];
-			// No check against a negative balance is made here; the result is rounded up before it
-			// is stored as an integer.
+			// The price is within the cash, so the balance stays at 0 or above; the result is
+			// rounded up before it is stored as an integer.
 			PlayerPrefs.SetInt(Upgradepage.Earnedcash,Mathf.CeilToInt(Cashvalue));
 
 			int Valueget = PlayerPrefs.GetInt(Upgradepage.Knifesavailable);
@@ -361,7 +361,7 @@ public class Buyclick : MonoBehaviour {
 				Menusounds.Mee.Playbuttonsound (3);
 			}
 		}
-		if (Obj.name.Contains ("Buybomb") && Obj.transform.FindChild("Count").GetComponent<TextMesh>().text!="Equipped") {
+		if (Obj.name.Contains ("Buybomb") && Obj.transform.FindChild("Count").GetComponent<TextMesh>().text!="Equipped" && PlayerPrefs.GetInt(Upgradepage.Earnedcash) >= Bombcosts[int.Parse(Obj.name.Substring(7)) - 1]) {
 			CancelInvoke ("Maketimeidle");
 			// "Buybomb" is 7 characters; the remaining digits give the tier, 1-based in the name
 			// and 0-based in Bombcosts.
@@ -382,7 +382,7 @@ public class Buyclick : MonoBehaviour {
 			if (Menupage.Mee) {
 				Menusounds.Mee.Playbuttonsound (3);
 			}
-		}else if (Obj.name.Contains ("Buymedikit") && Obj.transform.FindChild("Count").GetComponent<TextMesh>().text!="Equipped") {
+		}else if (Obj.name.Contains ("Buymedikit") && Obj.transform.FindChild("Count").GetComponent<TextMesh>().text!="Equipped" && PlayerPrefs.GetInt(Upgradepage.Earnedcash) >= Medikitcosts[int.Parse(Obj.name.Substring(10)) - 1]) {
 			CancelInvoke ("Maketimeidle");
 			// "Buymedikit" is 10 characters, so "Buymedikit1" maps to Medikitcosts[0]. The close
 			// branch below checks "Medikitclose", while the serialized close object is Mediclose.

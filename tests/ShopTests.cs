@@ -127,13 +127,29 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void Asecondpurchaseischargedfromwhatthefirstleft () {
+	public void Apurchaseischargedfromwhatisleftandneedsthatmuch () {
 		Build (false);
 		Buyclick.Mee.Knifeup ();
 		Engine.Run (0.5f);
 		Scene.Click ("Buyknife1");
 		Scene.Click ("Buyknife2");
 		Assert.Equal (350, Stored (Upgradepage.Earnedcash));
+		// A price above the cash buys nothing.
+		PlayerPrefs.SetInt (Upgradepage.Earnedcash, 100);
+		Scene.Click ("Buyknife3");
+		Scene.Click ("Knifeclose");
+		Buyclick.Mee.Bombup ();
+		Engine.Run (0.5f);
+		Scene.Click ("Buybomb2");
+		Scene.Click ("Bombclose");
+		Buyclick.Mee.Medikitup ();
+		Engine.Run (0.5f);
+		Scene.Click ("Buymedikit3");
+		Assert.Equal (100, Stored (Upgradepage.Earnedcash));
+		Assert.Equal (3, Stored (Upgradepage.Knifesavailable));
+		Assert.Equal (0, Stored (Upgradepage.Bombsavailable));
+		Assert.Equal (0, Stored (Upgradepage.Medikitavailable));
+		Assert.Equal ("150", Count ("Buyknife3"));
 	}
 
 	[Fact]
